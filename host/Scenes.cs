@@ -115,7 +115,7 @@ public static partial class Host
         var girl = Make("girl");
         gm.GirlAnimate = girl.AddComponent<girlAni>();
         gm.GirlAnimate.anim = girl.AddComponent<Animator>();
-        Make("picture", Make("mom"), active: false);
+        Make("picture", Make("mom"), active: false).transform.parent.gameObject.AddComponent<momsc>();
         Make("snow").AddComponent<RawImage>().gameObject.AddComponent<snow>();
         gm.scoreText = Text("scoreText", null, "0");
         gm.soundBtn = Make("soundBtn").AddComponent<Toggle>();
@@ -190,7 +190,7 @@ public static partial class Host
 
     static GameObject CountUI()
     {
-        var p = Panel<Behaviour>("countUI", true, out GameObject content);
+        var p = Panel<countsc>("countUI", true, out GameObject content);
         Text("countText", content);
         Btn("countBtn", content);
         return p;

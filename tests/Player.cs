@@ -19,6 +19,8 @@ public class Player
     public string Play(params string[] commands)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
+        // A new start of the program: the game's statics begin anew.
+        sound.mute = false;
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
@@ -37,6 +39,16 @@ public class Player
 
     // Into GameScene through the menu, as a player goes.
     public static readonly string[] Game = { "wait 2.1", "click startBtn", "click playBtn", "wait 1.1" };
+
+    public static string[] With(params string[][] parts) => parts.SelectMany(p => p).ToArray();
+
+    // A finished mission: its tick shows, its item button is disabled and points were added.
+    public static void Done(string item)
+    {
+        Assert.True(Host.Find(item + "/tick").activeSelf);
+        Assert.False(Host.Find(item).GetComponent<UnityEngine.UI.Button>().enabled);
+        Assert.True(int.Parse(Host.Find("scoreText").GetComponent<TMPro.TextMeshProUGUI>().text) > 0);
+    }
 
     public static string[] Repeat(int times, params string[] commands) =>
         Enumerable.Repeat(commands, times).SelectMany(c => c).ToArray();
