@@ -115,7 +115,9 @@ public static partial class Host
         var girl = Make("girl");
         gm.GirlAnimate = girl.AddComponent<girlAni>();
         gm.GirlAnimate.anim = girl.AddComponent<Animator>();
-        Make("picture", Make("mom"), active: false).transform.parent.gameObject.AddComponent<momsc>();
+        var mom = Make("mom");
+        mom.AddComponent<momsc>();
+        Make("picture", mom, active: false);
         Make("snow").AddComponent<RawImage>().gameObject.AddComponent<snow>();
         gm.scoreText = Text("scoreText", null, "0");
         gm.soundBtn = Make("soundBtn").AddComponent<Toggle>();

@@ -130,7 +130,6 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Transform parent { get; private set; }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

@@ -13,10 +13,10 @@ namespace UnityEngine.Purchasing.Extension
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable }
+    public enum ProductType { NonConsumable }
     public enum InitializationFailureReason { PurchasingUnavailable }
     public enum PurchaseFailureReason { PaymentDeclined }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
     public interface IStoreListener
     {
