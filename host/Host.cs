@@ -90,16 +90,8 @@ public static partial class Host
     }
 
     // An active object by name, or by a path of names "parent/child" where names repeat.
-    public static GameObject Find(string path)
-    {
-        string[] names = path.Split('/');
-        return Engine.roots.ToList().SelectMany(Engine.Tree)
-            .FirstOrDefault(g => g.activeInHierarchy && Named(g.transform, names, names.Length - 1))
-            ?? throw new InvalidOperationException("no active " + path);
-    }
-
-    static bool Named(Transform t, string[] names, int i) =>
-        t != null && t.name == names[i] && (i == 0 || Named(t.parent, names, i - 1));
+    public static GameObject Find(string path) =>
+        GameObject.Find(path) ?? throw new InvalidOperationException("no active " + path);
 
     // The finger presses g, moves onto target for a frame, and lets go.
     static void Drag(GameObject g, GameObject target)

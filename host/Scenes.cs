@@ -248,8 +248,9 @@ public static partial class Host
         Box(Make("fruit", table, -150));
         Blank(table, 5);
         Box(Make("glass1", table, 50)).AddComponent<Animator>();
-        Box(Make("glass2", table, 150)).AddComponent<Animator>();
-        table.transform.GetChild(7).GetComponent<BoxCollider2D>().enabled = false;
+        var glass2 = Box(Make("glass2", table, 150));
+        glass2.AddComponent<Animator>();
+        glass2.GetComponent<BoxCollider2D>().enabled = false;
         Blank(content, 1);
         var spoon = Box(Make("spoon", content, 0, -150));
         spoon.AddComponent<Image>();

@@ -72,11 +72,11 @@ namespace UnityEngine
         }
 
         // A touch on g: the message to each of its scripts.
-        public static void Message(GameObject g, string message)
+        public static void Message(GameObject g, string message, params object[] args)
         {
             foreach (MonoBehaviour m in Scripts(g))
             {
-                Send(m, message);
+                Send(m, message, args);
             }
         }
 
@@ -198,14 +198,8 @@ namespace UnityEngine
 
         static void Touch(BoxCollider2D a, BoxCollider2D b, string message)
         {
-            foreach (MonoBehaviour m in Scripts(a.gameObject))
-            {
-                Send(m, message, b);
-            }
-            foreach (MonoBehaviour m in Scripts(b.gameObject))
-            {
-                Send(m, message, a);
-            }
+            Message(a.gameObject, message, b);
+            Message(b.gameObject, message, a);
         }
     }
 }

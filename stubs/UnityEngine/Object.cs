@@ -113,8 +113,16 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() =>
             Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
-        public static GameObject Find(string name) =>
-            Engine.roots.ToList().SelectMany(Engine.Tree).FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        // An active object by name, or by a path of names "parent/child".
+        public static GameObject Find(string name)
+        {
+            string[] names = name.Split('/');
+            return Engine.roots.ToList().SelectMany(Engine.Tree)
+                .FirstOrDefault(g => g.activeInHierarchy && Named(g.transform, names, names.Length - 1));
+        }
+
+        static bool Named(Transform t, string[] names, int i) =>
+            t != null && t.name == names[i] && (i == 0 || Named(t.parent, names, i - 1));
     }
 
     public class Component : Object
