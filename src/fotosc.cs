@@ -85,12 +85,16 @@ public class fotosc : MonoBehaviour {
 
         step3.transform.GetChild(3).gameObject.SetActive(true);           
 
+        step3.transform.GetChild(3).GetComponent<Button>().onClick.RemoveListener(SendPhoto);
+
         step3.transform.GetChild(3).GetComponent<Button>().onClick.AddListener(SendPhoto);
         }
 
         if (s == "Happy new year all!"){
 
         step3.transform.GetChild(3).gameObject.SetActive(true);           
+
+        step3.transform.GetChild(3).GetComponent<Button>().onClick.RemoveListener(SendPhoto);
 
         step3.transform.GetChild(3).GetComponent<Button>().onClick.AddListener(SendPhoto);
         }
@@ -99,6 +103,8 @@ public class fotosc : MonoBehaviour {
 
         step3.transform.GetChild(3).gameObject.SetActive(true);           
 
+        step3.transform.GetChild(3).GetComponent<Button>().onClick.RemoveListener(SendPhoto);
+
         step3.transform.GetChild(3).GetComponent<Button>().onClick.AddListener(SendPhoto);
 
         }
@@ -106,6 +112,8 @@ public class fotosc : MonoBehaviour {
         if (s == "Happy New Year all!"){
 
         step3.transform.GetChild(3).gameObject.SetActive(true);           
+
+        step3.transform.GetChild(3).GetComponent<Button>().onClick.RemoveListener(SendPhoto);
 
         step3.transform.GetChild(3).GetComponent<Button>().onClick.AddListener(SendPhoto);
 

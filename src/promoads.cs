@@ -53,6 +53,11 @@ public class promoads : MonoBehaviour
     //Load video quảng cáo dạng intersitial
     private void LoadIntersitalAd()
     {
+        // The ad this one replaces releases its native object first.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         //ID quảng cáo
         interstitial = new InterstitialAd(AdmobInterstitialID);
         //gói quảng cáo

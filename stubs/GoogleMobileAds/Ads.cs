@@ -1,5 +1,6 @@
 // Plain stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), an ad service that cannot
-// be had here: LoadAd makes the interstitial loaded, Show prints "ad ID" and uses it up.
+// be had here: LoadAd makes the interstitial loaded, Show prints "ad ID" and uses it up,
+// and so does Destroy, without a print.
 using System;
 using System.Collections.Generic;
 
@@ -36,6 +37,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
+        public void Destroy() => loaded = false;
 
         public void Show()
         {
