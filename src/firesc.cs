@@ -38,7 +38,7 @@ public class firesc : MonoBehaviour {
 
         arrow = transform.GetChild(5).gameObject; Destroy(arrow, 2.0f);
 
-        foreach (Transform t in transform.GetChild(0).transform){
+        foreach (Transform t in transform.GetChild(0)){
 
             if (t.GetComponent<Animator>()){
             
@@ -132,9 +132,7 @@ public class firesc : MonoBehaviour {
 
         }else{
 
-            int i = 1;
-
-            PlayerPrefs.SetInt("fire", i);
+            PlayerPrefs.SetInt("fire", 1);
 
         }
 

@@ -37,9 +37,7 @@ public class firewg : MonoBehaviour {
         colors.Add(Color.yellow);
         }
         
-        Color c = colors[Random.Range(0, colors.Count)];
-
-        return c;
+        return colors[Random.Range(0, colors.Count)];
     }
 
     public void SetFireWork(){

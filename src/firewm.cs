@@ -36,9 +36,7 @@ public class firewm : MonoBehaviour {
         colors.Add(Color.yellow);
         }
         
-        Color c = colors[Random.Range(0, colors.Count)];
-
-        return c;
+        return colors[Random.Range(0, colors.Count)];
     }
 
 

@@ -107,7 +107,7 @@ public class makesc : MonoBehaviour
             cheek1.GetComponent<BoxCollider2D>().enabled = true;
             StartCoroutine(DisableRub());
         }
-        GameObject titi = Instantiate(powderEF, transform.GetChild(0).transform);
+        GameObject titi = Instantiate(powderEF, transform.GetChild(0));
         titi.transform.position = pos;
         Destroy(titi, 0.3f);
     }

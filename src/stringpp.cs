@@ -49,7 +49,7 @@ public class stringpp : MonoBehaviour
     {
         if(col.name == "pop")
         {
-            FireSC.SetFireUp(transform.gameObject.transform.parent.gameObject);
+            FireSC.SetFireUp(transform.parent.gameObject);
             // The collider is switched off so each string lights its firework only once.
             GetComponent<BoxCollider2D>().enabled = false;
         }
