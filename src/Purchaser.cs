@@ -42,9 +42,8 @@ public class Purchaser : MonoBehaviour, IStoreListener
     {
         if (IsInitialized())
         {
-            // The literal is the same ID as NOADS. If the store is not initialized, price stays
-            // unchanged.
-            price =  m_StoreController.products.WithID("com.ellelor.newyear.noads").metadata.localizedPriceString;
+            // If the store is not initialized, price stays unchanged.
+            price =  m_StoreController.products.WithID(NOADS).metadata.localizedPriceString;
         }
     }
 
