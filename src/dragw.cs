@@ -11,7 +11,7 @@ public class dragw : MonoBehaviour {
 
     private bool ready;
 
-    private bool paint;
+    private bool armed;
 
     private GameObject man;
 
@@ -46,11 +46,11 @@ public class dragw : MonoBehaviour {
 
 		dragging = true;
 
-        if (ready && paint){
+        if (ready && armed){
 
             dragging = false;
 
-            paint = false;
+            armed = false;
 
             ready = false;
 
@@ -62,15 +62,15 @@ public class dragw : MonoBehaviour {
 	{
 		dragging = false;
 
-        // paint is set only if a man was touched before release. ready stays set until a scare
+        // armed is set only if a man was touched before release. ready stays set until a scare
         // fires.
         if (ready){
 
-            paint = true;
+            armed = true;
 
         }else{
 
-            paint = false;
+            armed = false;
 
         }
 

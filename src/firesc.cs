@@ -19,7 +19,7 @@ public class firesc : MonoBehaviour {
 
     private bool done = false;
 
-    List<Animator> List = new List<Animator>(); 
+    List<Animator> launchers = new List<Animator>(); 
 
 	// Use this for initialization
 	void Start () {
@@ -45,7 +45,7 @@ public class firesc : MonoBehaviour {
             // Launchers start frozen. SetFireUp sets speed to 1 on the chosen one.
             t.GetComponent<Animator>().speed = 0f;
             
-            List.Add(t.GetComponent<Animator>());
+            launchers.Add(t.GetComponent<Animator>());
 
             }
         }

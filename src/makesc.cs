@@ -20,13 +20,13 @@ public class makesc : MonoBehaviour
     private Animator closeAnim;
     private bool done;
     private bool rub;
-    private float c;
+    private float alpha;
     /// <summary>
     /// Color is a struct, so these are copies. Changing their alpha does nothing until they are
     /// assigned back to Image.color in Update.
     /// </summary>
-    private Color cheekImg1;
-    private Color cheekImg2;
+    private Color cheekColor1;
+    private Color cheekColor2;
     public GameObject powderEF;
 
     // Start is called before the first frame update
@@ -43,8 +43,8 @@ public class makesc : MonoBehaviour
         // The hint disappears after 3 s even if untouched. DestroyArrow checks for null because
         // the arrow may already be gone.
         Destroy(arrow, 3.0f);
-        cheekImg1 = cheek1.GetComponent<Image>().color;
-        cheekImg2 = cheek2.GetComponent<Image>().color;
+        cheekColor1 = cheek1.GetComponent<Image>().color;
+        cheekColor2 = cheek2.GetComponent<Image>().color;
         stick = transform.GetChild(0).GetChild(3).gameObject;
     }
 
@@ -63,12 +63,12 @@ public class makesc : MonoBehaviour
             // This grows by a fixed 0.0025 per frame, not scaled by deltaTime. It takes 400
             // rubbing frames to fill; at 60 fps one 0.5 s rub adds about 0.075.
             bar.GetComponent<Image>().fillAmount += 0.0025f;
-            // c grows by the same step as the bar, so the cheek alpha follows the fill level.
-            c += 0.0025f;
-            cheekImg1.a = c;
-            cheekImg2.a = c;
-            cheek1.GetComponent<Image>().color = cheekImg1;
-            cheek2.GetComponent<Image>().color = cheekImg2;
+            // alpha grows by the same step as the bar, so the cheek alpha follows the fill level.
+            alpha += 0.0025f;
+            cheekColor1.a = alpha;
+            cheekColor2.a = alpha;
+            cheek1.GetComponent<Image>().color = cheekColor1;
+            cheek2.GetComponent<Image>().color = cheekColor2;
         }
 
         if (!done && bar.GetComponent<Image>().fillAmount >= 1.0f)
@@ -107,9 +107,9 @@ public class makesc : MonoBehaviour
             cheek1.GetComponent<BoxCollider2D>().enabled = true;
             StartCoroutine(DisableRub());
         }
-        GameObject titi = Instantiate(powderEF, transform.GetChild(0));
-        titi.transform.position = pos;
-        Destroy(titi, 0.3f);
+        GameObject powder = Instantiate(powderEF, transform.GetChild(0));
+        powder.transform.position = pos;
+        Destroy(powder, 0.3f);
     }
 
     //Rub effect
